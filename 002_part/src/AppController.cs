@@ -1,8 +1,18 @@
+using System;
 using UnityEngine;
 
 [SerializableAttribute()]
 public partial class AppController : MonoBehaviour
 {
+    public static bool isSound;
+    public static bool isMusic;
+    public static bool adMobCall;
+    public static bool adMobShow;
+    public static bool PlungeAnimDone;
+    public static int AnimsCount;
+    public static int ItemsDone;
+    public static int NextObject;
+
     /// <summary>
     /// All flags start enabled before any instance exists.
     /// </summary>
