@@ -87,6 +87,21 @@ public abstract class Game
         Assert.Equal(nextObject, AppController.NextObject);
     }
 
+    // Takes the tool at x 0 over the first two spots at once, then over the second alone: the
+    // first, left behind, pauses while the second runs.
+    protected static void AssertLeftSpotPauses(Component tool, GameObject[] spots)
+    {
+        var first = spots[0].GetComponent<Animator>();
+        var second = spots[1].GetComponent<Animator>();
+        Touch(0, 0, TouchPhase.Began);
+        Touch(3, 0, TouchPhase.Moved);
+        Assert.Equal(1, first.speed);
+        Touch(4.5f, 0, TouchPhase.Moved);
+        Assert.Equal(0, first.speed);
+        Assert.Equal(1, second.speed);
+        Touch(4.5f, 0, TouchPhase.Ended);
+    }
+
     protected static void Touch(float x, float y, TouchPhase phase)
     {
         Input.touches = new[] { new Touch { position = new Vector2(x, y), phase = phase } };

@@ -201,7 +201,21 @@ public class MenuTests : Game
         Engine.Frame();
         Assert.Same(idle, shown.sprite);
 
+        // A press that starts off the object does not take it when the mouse moves over it.
         Application.platform = RuntimePlatform.LinuxPlayer;
+        Input.mouseHeld = false;
+        Engine.Frame();
+        Input.mouseHeld = true;
+        Input.mousePosition = new Vector3(3, 0, 0);
+        Engine.Frame();
+        Input.mousePosition = new Vector3(0.25f, 0, 0);
+        Engine.Frame();
+        Input.mouseHeld = false;
+        Engine.Frame();
+        Assert.Same(idle, shown.sprite);
+        Assert.Equal(new Vector3(0, 0, 0), toy.transform.position);
+
+        Input.mouseHeld = true;
         Engine.Frame();
         Input.mousePosition = new Vector3(3.25f, 1, 0);
         Engine.Frame();

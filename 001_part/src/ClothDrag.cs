@@ -40,6 +40,8 @@ public class ClothDrag : MonoBehaviour
 				transform.position = new Vector3(touchPosition.x + offset.x,touchPosition.y + offset.y,transform.position.z);
 				// Checks run in array order and only the first overlap counts; collid needs at
 				// least three entries.
+				// Pause the spot run last; the one under the tool runs again below.
+				Anim.speed=0;
 				if(gameObject.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds))
 				{	if(AppController.isMusic && !GetComponent<AudioSource>().isPlaying && collid[0].activeInHierarchy)
 							GetComponent<AudioSource>().Play();

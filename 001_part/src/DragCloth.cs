@@ -54,6 +54,8 @@ public class DragCloth : MonoBehaviour
                 transform.position = new Vector3(touchPos.x + offset.x, touchPos.y + offset.y, transform.position.z);
                 // Only the first overlapping spot in array order animates; collid must hold at
                 // least four entries or the later checks throw.
+                // Pause the spot run last; the one under the tool runs again below.
+                Anim.speed = 0;
                 if (this.gameObject.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds))
                 {
                     // sound

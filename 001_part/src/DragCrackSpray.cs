@@ -62,6 +62,8 @@ public class DragCrackSpray : MonoBehaviour
                 transform.position = new Vector3(touchPos.x + offset.x, touchPos.y + offset.y, transform.position.z);
                 // Only the first three collid entries are checked; the first overlap in array
                 // order wins.
+                // Pause the spot run last; the one under the tool runs again below.
+                Anim.speed = 0;
                 if (ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds))
                 {
                     // intersect animation

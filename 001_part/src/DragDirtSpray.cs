@@ -61,6 +61,8 @@ public class DragDirtSpray : MonoBehaviour
                     GetComponent<AudioSource>().Play();
                 transform.position = new Vector3(touchPos.x + offset.x, touchPos.y + offset.y, transform.position.z);
                 // The first overlapping spot in array order animates; collid needs four entries.
+                // Pause the spot run last; the one under the tool runs again below.
+                Anim.speed = 0;
                 if (ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds))
                 {
                     // intersect animation

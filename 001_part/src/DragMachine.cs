@@ -59,6 +59,8 @@ public class DragMachine : MonoBehaviour
                 transform.position = new Vector3(touchPos.x + offset.x, touchPos.y + offset.y, transform.position.z);
                 // Checks run in array order and only the first overlap animates; collid needs four
                 // entries.
+                // Pause the spot run last; the one under the tool runs again below.
+                Anim.speed = 0;
                 if (ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds))
                 {
                     // intersect animation

@@ -35,7 +35,7 @@ public class Draging : MonoBehaviour
             Vector2 touchPos = new Vector2(wp.x, wp.y);
 
             // Touch Begin
-            if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(touchPos))
+            if (Input.GetMouseButtonDown(0) && GetComponent<Collider2D>() == Physics2D.OverlapPoint(touchPos))
             {
                 // set offset
                 offset = new Vector2(transform.position.x - touchPos.x, transform.position.y - touchPos.y);

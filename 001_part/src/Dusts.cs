@@ -33,9 +33,9 @@ public class Dusts : MonoBehaviour
 				if(gameObject.GetComponent<Renderer>().bounds.Intersects(collid.GetComponent<Renderer>().bounds))
 				{
 					if(AppController.isMusic && !GetComponent<AudioSource>().isPlaying)
-						GetComponent<AudioSource>().Play();
+						AudioSource.PlayClipAtPoint(GetComponent<AudioSource>().clip, transform.position);
 					// The piece is deactivated in the same frame, so each one adds to ItemsDone
-					// only once.
+					// only once, and its clip plays on an object of its own.
 					AppController.ItemsDone++;
 					gameObject.SetActive(false);
 					

@@ -55,6 +55,8 @@ public class PinkBrush : MonoBehaviour {
 		
 	// Only the first overlapping spot in array order plays; collid must hold at least five entries
 	// or indexing throws.
+	// Pause the spot run last; the one under the tool runs again below.
+	Anim.speed=0;
 	if(this.gameObject.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds) )
 			{
 			// Sound is skipped for a hidden spot, but its animator still runs.

@@ -73,6 +73,8 @@ public class Shower : MonoBehaviour {
 
 		// Overlap is tested on ObjForCollision rather than the dragged body, so only that part
 		// hits the dirt.
+		// Pause the spot run last; the one under the tool runs again below.
+		Anim.speed=0;
 		if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds) )
 					{
 				

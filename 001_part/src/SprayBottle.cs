@@ -44,6 +44,8 @@ if (Input.touchCount == 1){
 				if(AppController.isMusic && !GetComponent<AudioSource>().isPlaying)
 						GetComponent<AudioSource>().Play();
 				transform.position = new Vector3(touchPosition.x + offset.x,touchPosition.y + offset.y,transform.position.z);
+				// Pause the spot run last; the one under the tool runs again below.
+				Anim.speed=0;
 				if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds))
 				{
 					Anim=collid[0].GetComponent(typeof(Animator)) as Animator;

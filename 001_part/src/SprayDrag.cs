@@ -69,6 +69,8 @@ public class SprayDrag : MonoBehaviour {
 
 		// Spots are tried in array order and the first overlap wins; collid needs at least five
 		// entries.
+		// Pause the spot run last; the one under the tool runs again below.
+		Anim.speed=0;
 		if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds) )
 					{
 				

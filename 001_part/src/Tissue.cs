@@ -65,6 +65,8 @@ public class Tissue : MonoBehaviour {
 		// The z value comes from this object and not d, so d is drawn at this object's depth.
 		d.transform.position = new Vector3(touchPos.x+offset.x,touchPos.y+offset.y,transform.position.z);
 		
+	// Pause the spot run last; the one under the tool runs again below.
+	Anim.speed=0;
 	if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds) )
 			{
 			// Sound is skipped for inactive spots, while their animator still resumes.

@@ -147,5 +147,14 @@ namespace UnityEngine
         {
             isPlaying = false;
         }
+
+        // Plays the clip on a new object of its own, kept, as a clip here has no length.
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+            var source = new GameObject("One shot audio").AddComponent<AudioSource>();
+            source.transform.position = position;
+            source.clip = clip;
+            source.Play();
+        }
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static GameObject mouseDownOn;
-        private static bool mouseWasHeld;
+        internal static bool mouseWasHeld;
 
         private class Coroutine
         {
@@ -61,10 +61,10 @@ namespace UnityEngine
                 mouseDownOn = Physics2D.OverlapPoint(new Vector2(Input.mousePosition.x, Input.mousePosition.y))?.gameObject;
             if (!Input.mouseHeld && mouseWasHeld && mouseDownOn)
                 mouseDownOn.SendMessage("OnMouseUp");
-            mouseWasHeld = Input.mouseHeld;
             foreach (var b in Behaviours())
                 if (b.started && b.gameObject.activeInHierarchy)
                     Call(b, "Update");
+            mouseWasHeld = Input.mouseHeld;
             foreach (var c in coroutines.ToArray())
                 if (c.owner.gameObject.activeInHierarchy && Time.time >= c.resumeAt)
                     Step(c);

@@ -43,6 +43,11 @@ namespace UnityEngine
         {
             return button == 0 && mouseHeld;
         }
+
+        public static bool GetMouseButtonDown(int button)
+        {
+            return GetMouseButton(button) && !Engine.mouseWasHeld;
+        }
     }
 
     public static class Application
