@@ -13,7 +13,7 @@ public class FloorTests : Game
         spray.collid = Spots(5);
         spray.NextObject = Locked();
 
-        AssertLeftSpotPauses(spray, spray.collid);
+        AssertLeftSpotPauses(spray.collid);
         Drag(spray, spray.collid, "DirtAnim");
         Assert.Equal(5, AppController.AnimsCount);
         Assert.All(spray.collid, spot => Assert.False(spot.activeInHierarchy));
@@ -51,7 +51,7 @@ public class FloorTests : Game
         brush.collid = Spots(5);
         brush.NextObject = Locked();
 
-        AssertLeftSpotPauses(brush, brush.collid);
+        AssertLeftSpotPauses(brush.collid);
         Drag(brush, brush.collid, "DirtAnim");
         Assert.Equal(10, AppController.AnimsCount);
         AssertUnlocked(brush.NextObject, 2);
@@ -67,7 +67,7 @@ public class FloorTests : Game
         shower.collid = Spots(5);
         shower.NextObject = Locked();
 
-        AssertLeftSpotPauses(shower, shower.collid);
+        AssertLeftSpotPauses(shower.collid);
         Drag(shower, shower.collid, "DirtAnim");
         Assert.All(shower.collid, spot => Assert.Equal(1, spot.GetComponent<Animator>().GetFloat("JhaagToDrop")));
         Assert.Equal(15, AppController.AnimsCount);
@@ -85,7 +85,7 @@ public class FloorTests : Game
         tissue.collid = Spots(5);
         tissue.BtnNext = Hidden(Make("BtnNext", 0, 20));
 
-        AssertLeftSpotPauses(tissue, tissue.collid);
+        AssertLeftSpotPauses(tissue.collid);
         Drag(tissue, tissue.collid, "DirtAnim");
         Assert.Equal(20, AppController.AnimsCount);
         Assert.True(tissue.BtnNext.activeInHierarchy);

@@ -89,7 +89,7 @@ public abstract class Game
 
     // Takes the tool at x 0 over the first two spots at once, then over the second alone: the
     // first, left behind, pauses while the second runs.
-    protected static void AssertLeftSpotPauses(Component tool, GameObject[] spots)
+    protected static void AssertLeftSpotPauses(GameObject[] spots)
     {
         var first = spots[0].GetComponent<Animator>();
         var second = spots[1].GetComponent<Animator>();

@@ -13,7 +13,7 @@ public class GermTests : Game
         spray.collid = Spots(3);
         spray.NextObject = Locked();
 
-        AssertLeftSpotPauses(spray, spray.collid);
+        AssertLeftSpotPauses(spray.collid);
         Drag(spray, spray.collid, "DirtAnim");
         Assert.Equal(3, AppController.AnimsCount);
         Assert.Equal(1, AppController.ItemsDone);
@@ -30,7 +30,7 @@ public class GermTests : Game
         cloth.collid = Spots(3);
         cloth.NextObject = Locked();
 
-        AssertLeftSpotPauses(cloth, cloth.collid);
+        AssertLeftSpotPauses(cloth.collid);
         Drag(cloth, cloth.collid, "DirtAnim");
         Assert.Equal(6, AppController.AnimsCount);
         Assert.Equal(2, AppController.ItemsDone);

@@ -11,7 +11,7 @@ public class SinkTests : Game
         spray.collid = Spots(4);
         spray.NextObject = Locked();
 
-        AssertLeftSpotPauses(spray, spray.collid);
+        AssertLeftSpotPauses(spray.collid);
         Drag(spray, spray.collid, "DirtAnim");
         Assert.Equal(4, AppController.AnimsCount);
         AssertUnlocked(spray.NextObject, 1);
@@ -26,7 +26,7 @@ public class SinkTests : Game
         cloth.collid = Spots(4);
         cloth.NextObject = Locked();
 
-        AssertLeftSpotPauses(cloth, cloth.collid);
+        AssertLeftSpotPauses(cloth.collid);
         Drag(cloth, cloth.collid, "DirtAnim");
         Assert.Equal(8, AppController.AnimsCount);
         AssertUnlocked(cloth.NextObject, 2);
@@ -61,7 +61,7 @@ public class SinkTests : Game
         machine.collid = Spots(4);
         machine.NextObject = Locked();
 
-        AssertLeftSpotPauses(machine, machine.collid);
+        AssertLeftSpotPauses(machine.collid);
         Drag(machine, machine.collid, "DirtAnim");
         Assert.Equal(12, AppController.AnimsCount);
         AssertUnlocked(machine.NextObject, 4);
@@ -77,7 +77,7 @@ public class SinkTests : Game
         spray.collid = Spots(3);
         spray.BtnNext = Hidden(Make("BtnNext", 0, 20));
 
-        AssertLeftSpotPauses(spray, spray.collid);
+        AssertLeftSpotPauses(spray.collid);
         Drag(spray, spray.collid, "DirtAnim");
         Assert.Equal(15, AppController.AnimsCount);
         Assert.True(spray.BtnNext.activeInHierarchy);
