@@ -25,9 +25,9 @@ public class BlueBrush : MonoBehaviour {
 	
 	initialPosition = transform.position;
 	
-	OwnAnim = GetComponent(typeof(Animator)) as Animator;
+	OwnAnim = GetComponent<Animator>();
 	// DirtAnim runs only while dragging, whatever the brush is over.
-	Anim = DirtAnim.GetComponent(typeof(Animator)) as Animator;
+	Anim = DirtAnim.GetComponent<Animator>();
 	}
 
 // Update is called once per frame

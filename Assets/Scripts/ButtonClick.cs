@@ -16,7 +16,7 @@ public class ButtonClick : MonoBehaviour
 
     public virtual void Awake()
     {
-        spriteChange = GetComponent(typeof(SpriteRenderer)) as SpriteRenderer;
+        spriteChange = GetComponent<SpriteRenderer>();
 		// The local flags start on at every Awake, matching MainMenuSound, which turns both global
 		// flags on.
 		soundOn =true;

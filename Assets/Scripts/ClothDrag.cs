@@ -14,10 +14,10 @@ public class ClothDrag : MonoBehaviour
 	private Animator Anim;
 	public virtual void Start () {
 		initialPosition = transform.position;	
-		OwnAnim = GetComponent(typeof(Animator)) as Animator;
+		OwnAnim = GetComponent<Animator>();
 		// Anim is filled here so the speed = 0 branch has an animator even before the cloth
 		// touches anything.
-		Anim=collid[0].GetComponent(typeof(Animator)) as Animator;
+		Anim=collid[0].GetComponent<Animator>();
 	}
 	
 	
@@ -45,7 +45,7 @@ public class ClothDrag : MonoBehaviour
 				if(gameObject.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds))
 				{	if(AppController.isMusic && !GetComponent<AudioSource>().isPlaying && collid[0].activeInHierarchy)
 							GetComponent<AudioSource>().Play();
-					Anim=collid[0].GetComponent(typeof(Animator)) as Animator;
+					Anim=collid[0].GetComponent<Animator>();
 					Anim.speed=1;
 
 					
@@ -54,7 +54,7 @@ public class ClothDrag : MonoBehaviour
 				{
 					if(AppController.isMusic && !GetComponent<AudioSource>().isPlaying && collid[1].activeInHierarchy )
 					GetComponent<AudioSource>().Play();
-				Anim=collid[1].GetComponent(typeof(Animator)) as Animator;
+				Anim=collid[1].GetComponent<Animator>();
 					Anim.speed=1;
 					
 				}
@@ -63,7 +63,7 @@ public class ClothDrag : MonoBehaviour
 				
 				if(AppController.isMusic && !GetComponent<AudioSource>().isPlaying && collid[2].activeInHierarchy)
 						GetComponent<AudioSource>().Play();
-						Anim=collid[2].GetComponent(typeof(Animator)) as Animator;
+						Anim=collid[2].GetComponent<Animator>();
 					Anim.speed=1;							
 				}
 				else{

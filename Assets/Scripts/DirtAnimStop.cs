@@ -10,7 +10,7 @@ public class DirtAnimStop : MonoBehaviour
 
     void Start()
     {
-        Anim = (Animator)GetComponent(typeof(Animator));
+        Anim = GetComponent<Animator>();
         Anim.speed = 0;
     }
     void Update()

@@ -16,7 +16,7 @@ public class DragCap : MonoBehaviour
     void Start()
     {
         initialPosition = transform.position;
-        OwnAnim = (Animator)GetComponent(typeof(Animator));
+        OwnAnim = GetComponent<Animator>();
     }
     void Update()
     {

@@ -16,10 +16,10 @@ public class DragCloth : MonoBehaviour
     void Start()
     {
         initialPosition = transform.position;
-        OwnAnim = (Animator)GetComponent(typeof(Animator));
+        OwnAnim = GetComponent<Animator>();
         // Anim starts pointing at the first spot so the stop branch below always has an animator
         // to pause.
-        Anim = (Animator)collid[0].GetComponent(typeof(Animator));
+        Anim = collid[0].GetComponent<Animator>();
     }
     void Update()
     {
@@ -64,7 +64,7 @@ public class DragCloth : MonoBehaviour
                             GetComponent<AudioSource>().Play();
 
                     // intersect animation
-                    Anim = (Animator)collid[0].GetComponent(typeof(Animator));
+                    Anim = collid[0].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else if (this.gameObject.GetComponent<Renderer>().bounds.Intersects(collid[1].GetComponent<Renderer>().bounds))
@@ -75,7 +75,7 @@ public class DragCloth : MonoBehaviour
                             GetComponent<AudioSource>().Play();
 
                     // intersect animation
-                    Anim = (Animator)collid[1].GetComponent(typeof(Animator));
+                    Anim = collid[1].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else if (this.gameObject.GetComponent<Renderer>().bounds.Intersects(collid[2].GetComponent<Renderer>().bounds))
@@ -86,7 +86,7 @@ public class DragCloth : MonoBehaviour
                             GetComponent<AudioSource>().Play();
 
                     // intersect animation
-                    Anim = (Animator)collid[2].GetComponent(typeof(Animator));
+                    Anim = collid[2].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else if (this.gameObject.GetComponent<Renderer>().bounds.Intersects(collid[3].GetComponent<Renderer>().bounds))
@@ -97,7 +97,7 @@ public class DragCloth : MonoBehaviour
                             GetComponent<AudioSource>().Play();
 
                     // intersect animation
-                    Anim = (Animator)collid[3].GetComponent(typeof(Animator));
+                    Anim = collid[3].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else

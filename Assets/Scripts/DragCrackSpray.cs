@@ -18,9 +18,9 @@ public class DragCrackSpray : MonoBehaviour
     void Start()
     {
         initialPosition = transform.position;
-        OwnAnim = (Animator)GetComponent(typeof(Animator));
+        OwnAnim = GetComponent<Animator>();
         // Anim is preset to the first crack so pausing on a miss never has a null animator.
-        Anim = (Animator)collid[0].GetComponent(typeof(Animator));
+        Anim = collid[0].GetComponent<Animator>();
     }
     void Update()
     {
@@ -67,19 +67,19 @@ public class DragCrackSpray : MonoBehaviour
                 if (ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds))
                 {
                     // intersect animation
-                    Anim = (Animator)collid[0].GetComponent(typeof(Animator));
+                    Anim = collid[0].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else if (ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[1].GetComponent<Renderer>().bounds))
                 {
                     // intersect animation
-                    Anim = (Animator)collid[1].GetComponent(typeof(Animator));
+                    Anim = collid[1].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else if (ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[2].GetComponent<Renderer>().bounds))
                 {
                     // intersect animation
-                    Anim = (Animator)collid[2].GetComponent(typeof(Animator));
+                    Anim = collid[2].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else

@@ -18,10 +18,10 @@ public class DragDirtSpray : MonoBehaviour
     void Start()
     {
         initialPosition = transform.position;
-        OwnAnim = (Animator)GetComponent(typeof(Animator));
+        OwnAnim = GetComponent<Animator>();
         // Anim starts at the first spot so the pause branch has a valid animator before any
         // overlap.
-        Anim = (Animator)collid[0].GetComponent(typeof(Animator));
+        Anim = collid[0].GetComponent<Animator>();
     }
     void Update()
     {
@@ -66,25 +66,25 @@ public class DragDirtSpray : MonoBehaviour
                 if (ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds))
                 {
                     // intersect animation
-                    Anim = (Animator)collid[0].GetComponent(typeof(Animator));
+                    Anim = collid[0].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else if (ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[1].GetComponent<Renderer>().bounds))
                 {
                     // intersect animation
-                    Anim = (Animator)collid[1].GetComponent(typeof(Animator));
+                    Anim = collid[1].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else if (ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[2].GetComponent<Renderer>().bounds))
                 {
                     // intersect animation
-                    Anim = (Animator)collid[2].GetComponent(typeof(Animator));
+                    Anim = collid[2].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else if (ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[3].GetComponent<Renderer>().bounds))
                 {
                     // intersect animation
-                    Anim = (Animator)collid[3].GetComponent(typeof(Animator));
+                    Anim = collid[3].GetComponent<Animator>();
                     Anim.speed = 1;
                 }
                 else

@@ -16,7 +16,7 @@ public class Draging : MonoBehaviour
     void Awake()
     {
         // The renderer is fetched in Awake so it exists before Start reads its default sprite.
-        spriteChange = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+        spriteChange = GetComponent<SpriteRenderer>();
     }
     void Start()
     {

@@ -14,7 +14,7 @@ public class GermSpray : MonoBehaviour
 	public virtual void Start ()
 	{
 		initialPosition = transform.position;	
-		OwnAnim = GetComponent(typeof(Animator)) as Animator;
+		OwnAnim = GetComponent<Animator>();
 	
 	}
 	

@@ -13,13 +13,13 @@ public class LiquidBottle : MonoBehaviour{
     public virtual void Start () 
     {
 		initialPosition=transform.position;	
-		OwnAnim = GetComponent(typeof(Animator)) as Animator;
+		OwnAnim = GetComponent<Animator>();
 		initialPosition = transform.position;
 	}
 		
 	public virtual void OnEnable () {
 		if(OwnAnim == null)
-			OwnAnim = GetComponent(typeof(Animator)) as Animator;
+			OwnAnim = GetComponent<Animator>();
 		OwnAnim.SetFloat("IdleToPop",1.0f);
         OwnAnim.SetFloat("PopToIdle",0.0f);
 	}

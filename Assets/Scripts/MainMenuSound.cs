@@ -11,7 +11,7 @@ public   class MainMenuSound : MonoBehaviour
 	{
 		AppController.isMusic = true;
 		AppController.isSound = true;
-		 SoundSource = gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+		 SoundSource = gameObject.AddComponent<AudioSource>();
 		SoundSource.loop =true;
 		SoundSource.clip = SoundClip;
 		

@@ -19,10 +19,10 @@ public class PinkBrush : MonoBehaviour {
 	public void Start () {
 	
 	initialPosition = transform.position;
-	OwnAnim = GetComponent(typeof(Animator)) as Animator;
+	OwnAnim = GetComponent<Animator>();
 	// Anim must be set before any drag, because release and the no-overlap branch set its speed
 	// without a null check.
-	Anim = collid[0].GetComponent(typeof(Animator)) as Animator;
+	Anim = collid[0].GetComponent<Animator>();
 	}
 
 // Update is called once per frame
@@ -64,7 +64,7 @@ public class PinkBrush : MonoBehaviour {
 				{
 				gameObject.GetComponent<AudioSource>().Play();
 				}
-			Anim = collid[0].GetComponent(typeof(Animator)) as Animator;
+			Anim = collid[0].GetComponent<Animator>();
 			Anim.speed=1;
 			}
 	else if(this.gameObject.GetComponent<Renderer>().bounds.Intersects(collid[1].GetComponent<Renderer>().bounds) )
@@ -73,7 +73,7 @@ public class PinkBrush : MonoBehaviour {
 				{
 				gameObject.GetComponent<AudioSource>().Play();
 				}
-			Anim = collid[1].GetComponent(typeof(Animator)) as Animator;
+			Anim = collid[1].GetComponent<Animator>();
 			Anim.speed=1;
 			}
 	else if(this.gameObject.GetComponent<Renderer>().bounds.Intersects(collid[2].GetComponent<Renderer>().bounds) )
@@ -82,7 +82,7 @@ public class PinkBrush : MonoBehaviour {
 				{
 				gameObject.GetComponent<AudioSource>().Play();
 				}
-			Anim = collid[2].GetComponent(typeof(Animator)) as Animator;
+			Anim = collid[2].GetComponent<Animator>();
 			Anim.speed=1;
 			}
 	else if(this.gameObject.GetComponent<Renderer>().bounds.Intersects(collid[3].GetComponent<Renderer>().bounds) )
@@ -91,7 +91,7 @@ public class PinkBrush : MonoBehaviour {
 				{
 				gameObject.GetComponent<AudioSource>().Play();
 				}
-			Anim = collid[3].GetComponent(typeof(Animator)) as Animator;
+			Anim = collid[3].GetComponent<Animator>();
 			Anim.speed=1;
 			}
 	else if(this.gameObject.GetComponent<Renderer>().bounds.Intersects(collid[4].GetComponent<Renderer>().bounds) )
@@ -100,7 +100,7 @@ public class PinkBrush : MonoBehaviour {
 				{
 						gameObject.GetComponent<AudioSource> ().Play ();
 				}
-			Anim = collid[4].GetComponent(typeof(Animator)) as Animator;
+			Anim = collid[4].GetComponent<Animator>();
 			Anim.speed=1;
 			}
 	

@@ -20,9 +20,9 @@ public class Shower : MonoBehaviour {
 	public void Start () {
 	
 	initialPosition = transform.position;
-	OwnAnim = GetComponent(typeof(Animator)) as Animator;
+	OwnAnim = GetComponent<Animator>();
 	// Set here so the release and no-overlap paths always have an animator to freeze.
-	Anim = collid[0].GetComponent(typeof(Animator)) as Animator;
+	Anim = collid[0].GetComponent<Animator>();
 	}
 
 // Update is called once per frame
@@ -78,7 +78,7 @@ public class Shower : MonoBehaviour {
 		if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds) )
 					{
 				
-				Anim = collid[0].GetComponent(typeof(Animator)) as Animator;
+				Anim = collid[0].GetComponent<Animator>();
 				// JhaagToDrop moves the spot's animator on before it resumes at normal speed.
 				Anim.SetFloat("JhaagToDrop",1);
 					Anim.speed=1;
@@ -86,28 +86,28 @@ public class Shower : MonoBehaviour {
 					
 	else if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[1].GetComponent<Renderer>().bounds) )
 					{
-					Anim = collid[1].GetComponent(typeof(Animator)) as Animator;
+					Anim = collid[1].GetComponent<Animator>();
 					Anim.SetFloat("JhaagToDrop",1); 
 					Anim.speed=1;
 					}
 	
 	else if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[2].GetComponent<Renderer>().bounds) )
 					{
-					Anim = collid[2].GetComponent(typeof(Animator)) as Animator;
+					Anim = collid[2].GetComponent<Animator>();
 					Anim.SetFloat("JhaagToDrop",1); 
 					Anim.speed=1;
 					}
 				
 	else if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[3].GetComponent<Renderer>().bounds) )
 					{
-					Anim = collid[3].GetComponent(typeof(Animator)) as Animator;
+					Anim = collid[3].GetComponent<Animator>();
 					Anim.SetFloat("JhaagToDrop",1); 
 					Anim.speed=1;
 					}
 				
 	else if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[4].GetComponent<Renderer>().bounds) )
 					{
-					Anim = collid[4].GetComponent(typeof(Animator)) as Animator;
+					Anim = collid[4].GetComponent<Animator>();
 					Anim.SetFloat("JhaagToDrop",1); 
 					Anim.speed=1;
 					}

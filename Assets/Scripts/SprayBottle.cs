@@ -16,9 +16,9 @@ public class SprayBottle : MonoBehaviour
 		AppController.NextObject=0;
 		AppController.AnimsCount=0;
 		initialPosition = transform.position;	
-		OwnAnim = GetComponent(typeof(Animator)) as Animator;
+		OwnAnim = GetComponent<Animator>();
 		// Anim is set up front so the pause branches never meet a null animator.
-		Anim=collid[0].GetComponent(typeof(Animator)) as Animator;
+		Anim=collid[0].GetComponent<Animator>();
 	}
 	
 	public virtual void Update ()
@@ -48,20 +48,20 @@ if (Input.touchCount == 1){
 				Anim.speed=0;
 				if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds))
 				{
-					Anim=collid[0].GetComponent(typeof(Animator)) as Animator;
+					Anim=collid[0].GetComponent<Animator>();
 					Anim.speed=1;
 					
 				}
 				else if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[1].GetComponent<Renderer>().bounds))
 				{
-					Anim=collid[1].GetComponent(typeof(Animator)) as Animator;
+					Anim=collid[1].GetComponent<Animator>();
 					Anim.speed=1;
 				}
 				
 			
 				else if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[2].GetComponent<Renderer>().bounds))
 				{
-					Anim=collid[2].GetComponent(typeof(Animator)) as Animator;
+					Anim=collid[2].GetComponent<Animator>();
 					Anim.speed=1;				
 				}			
 				else 

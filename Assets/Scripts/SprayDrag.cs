@@ -22,8 +22,8 @@ public class SprayDrag : MonoBehaviour {
 	AppController.NextObject = 0;
 	AppController.AnimsCount = 0;
 	initialPosition = transform.position;
-	OwnAnim = GetComponent(typeof(Animator)) as Animator;
-	Anim = collid[0].GetComponent(typeof(Animator)) as Animator;
+	OwnAnim = GetComponent<Animator>();
+	Anim = collid[0].GetComponent<Animator>();
 	}
 
 // Update is called once per frame
@@ -74,31 +74,31 @@ public class SprayDrag : MonoBehaviour {
 		if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[0].GetComponent<Renderer>().bounds) )
 					{
 				
-				Anim = collid[0].GetComponent(typeof(Animator)) as Animator;
+				Anim = collid[0].GetComponent<Animator>();
 					Anim.speed=1;
 					}
 					
 	else if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[1].GetComponent<Renderer>().bounds) )
 					{
-					Anim = collid[1].GetComponent(typeof(Animator)) as Animator;
+					Anim = collid[1].GetComponent<Animator>();
 					Anim.speed=1;
 					}
 	
 	else if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[2].GetComponent<Renderer>().bounds) )
 					{
-					Anim = collid[2].GetComponent(typeof(Animator)) as Animator;
+					Anim = collid[2].GetComponent<Animator>();
 					Anim.speed=1;
 					}
 				
 	else if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[3].GetComponent<Renderer>().bounds) )
 					{
-					Anim = collid[3].GetComponent(typeof(Animator)) as Animator;
+					Anim = collid[3].GetComponent<Animator>();
 					Anim.speed=1;
 					}
 				
 	else if(ObjForCollision.GetComponent<Renderer>().bounds.Intersects(collid[4].GetComponent<Renderer>().bounds) )
 					{
-					Anim = collid[4].GetComponent(typeof(Animator)) as Animator;
+					Anim = collid[4].GetComponent<Animator>();
 					Anim.speed=1;
 					}
 	

@@ -26,8 +26,8 @@ public class Tissue : MonoBehaviour {
 	// release.
 	initialPosition = d.transform.position;
 	
-	OwnAnim = GetComponent(typeof(Animator)) as Animator;
-	Anim = collid[0].GetComponent(typeof(Animator)) as Animator;
+	OwnAnim = GetComponent<Animator>();
+	Anim = collid[0].GetComponent<Animator>();
 	}
 
 // Update is called once per frame
@@ -74,7 +74,7 @@ public class Tissue : MonoBehaviour {
 				{
 				gameObject.GetComponent<AudioSource>().Play();
 				}
-			Anim = collid[0].GetComponent(typeof(Animator)) as Animator;
+			Anim = collid[0].GetComponent<Animator>();
 			Anim.speed=1;
 			}
 					
@@ -84,7 +84,7 @@ public class Tissue : MonoBehaviour {
 				{
 				gameObject.GetComponent<AudioSource>().Play();
 				}					
-			Anim = collid[1].GetComponent(typeof(Animator)) as Animator;
+			Anim = collid[1].GetComponent<Animator>();
 			Anim.speed=1;
 			}
 	
@@ -95,7 +95,7 @@ public class Tissue : MonoBehaviour {
 				gameObject.GetComponent<AudioSource>().Play();
 				}
 			
-			Anim = collid[2].GetComponent(typeof(Animator)) as Animator;
+			Anim = collid[2].GetComponent<Animator>();
 			Anim.speed=1;
 			}
 				
@@ -106,7 +106,7 @@ public class Tissue : MonoBehaviour {
 				gameObject.GetComponent<AudioSource>().Play();
 				}
 			
-			Anim = collid[3].GetComponent(typeof(Animator)) as Animator;
+			Anim = collid[3].GetComponent<Animator>();
 			Anim.speed=1;
 			}
 				
@@ -116,7 +116,7 @@ public class Tissue : MonoBehaviour {
 				{
 				gameObject.GetComponent<AudioSource>().Play();
 				}
-			Anim = collid[4].GetComponent(typeof(Animator)) as Animator;
+			Anim = collid[4].GetComponent<Animator>();
 			Anim.speed=1;
 			}
 	

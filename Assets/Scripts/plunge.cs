@@ -15,7 +15,7 @@ public class plunge : MonoBehaviour {
     private Sprite defaultSprite;
     public virtual void Awake()
     {
-        spriteChange = GetComponent(typeof(SpriteRenderer)) as SpriteRenderer;
+        spriteChange = GetComponent<SpriteRenderer>();
 
        
     }
@@ -28,7 +28,7 @@ public class plunge : MonoBehaviour {
 		AppController.NextObject=0;
         initialPosition = transform.position;
 
-        OwnAnim = GetComponent(typeof(Animator)) as Animator;
+        OwnAnim = GetComponent<Animator>();
         defaultSprite = spriteChange.sprite;
         initialPosition = transform.position;
     }
