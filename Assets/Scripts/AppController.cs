@@ -70,9 +70,9 @@ public partial class AppController : MonoBehaviour
 
     public static void EatSound()
     {
-        var EatSound = GameObject.Find("EatSound");
+        var eatSound = GameObject.Find("EatSound");
 
-        EatSound.GetComponent<AudioSource>().Play();
+        eatSound.GetComponent<AudioSource>().Play();
     }
 
     public virtual void Main()

@@ -13,7 +13,6 @@ public class FlushBtn : MonoBehaviour {
 	
 	public GameObject WaterAnim;
 	
-	private Animator Anim;
 	
 	
 	// Use this for initialization

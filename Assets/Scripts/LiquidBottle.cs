@@ -14,7 +14,6 @@ public class LiquidBottle : MonoBehaviour{
     {
 		initialPosition=transform.position;	
 		OwnAnim = GetComponent<Animator>();
-		initialPosition = transform.position;
 	}
 		
 	public virtual void OnEnable () {

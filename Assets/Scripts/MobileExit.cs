@@ -30,7 +30,7 @@ public class MobileExit : MonoBehaviour
         }
         if (ButtonCooler > 0)
         {
-            ButtonCooler -= 1 * Time.deltaTime;
+            ButtonCooler -= Time.deltaTime;
         }
         else
         {

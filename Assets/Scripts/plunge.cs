@@ -30,7 +30,6 @@ public class plunge : MonoBehaviour {
 
         OwnAnim = GetComponent<Animator>();
         defaultSprite = spriteChange.sprite;
-        initialPosition = transform.position;
     }
 
     public virtual void Update() 
